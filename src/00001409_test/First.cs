@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Imaging;
+using Microsoft.Phone.Controls;
+using System.Windows.Navigation;
+using NumberPuzzle;
+
+namespace NumberPuzzle
+{
+    public partial class First : PhoneApplicationPage
+    {
+        //Counter, how many moves user spent while completing puzzle
+        private static int moves; 
+
+        public First()
+        {
+            InitializeComponent();  
+        }
+
+        private void button1_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            NavigationService.GoBack();
+        }
+
+        private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
+        {
+            AddInitializePuzzle();
+            moves = 0;
+        }
+
+        //initialization of puzzle 
+        public void AddInitializePuzzle() {
+            List<int> ContentNumbers = randomContentNumbers();
+            for (int i = 1; i <= 8; i++)
+            {
+                Piece pc = new Piece();
+                pc.Width = 153;
+                pc.Height = 246;
+                pc.Number = i; 
+                int x = 0;
+                int y = 0;
+                getXandY(i, ref x, ref y);
+                pc.X = x;
+                pc.Y = y;
+                BitmapImage bimg = new BitmapImage(new Uri("../Numbers/"+ContentNumbers[i-1]+".png", UriKind.Relative));        
+                pc.Content = ContentNumbers[i-1];
+                ImageBrush ibrush = new ImageBrush();
+                ibrush.Stretch = Stretch.Fill;
+                ibrush.ImageSource = bimg;
+                pc.Background = ibrush;
+                pc.Visibility = Visibility.Visible; 
+                PuzzleContainer.Children.Add(pc); 
+                PuzzleContainer.Visibility = Visibility.Visible; }
+            
+            Piece pc_2 = new Piece();
+                pc_2.Width = 153;
+                pc_2.Height = 246;
+            int freex = 0;
+            int freey = 0;
+            getXandY(0, ref freex, ref freey);
+            pc_2.X = freex;
+            pc_2.Y = freey;
+            BitmapImage free_img = new BitmapImage(new Uri("../Numbers/free.png", UriKind.Relative));
+                ImageBrush free_ibrush = new ImageBrush();
+                free_ibrush.Stretch = Stretch.Fill;
+                free_ibrush.ImageSource = free_img;
+                pc_2.Background = free_ibrush;
+                PuzzleContainer.Children.Add(pc_2);
+        }
+
+        //Generating picture numbers which will be placed on puzzle
+        public List<int> randomContentNumbers()
+        {
+            List<int> ContentNumbers = new List<int>();
+            for (int i = 1; i <= 8; i++)
+            {
+                ContentNumbers.Add(i);
+            }
+            ContentNumbers = UnSort(ContentNumbers);
+            return ContentNumbers;
+        }
+
+        //Helper function for function randomContentNumbers 
+        public List<int> UnSort(List<int> numbers)
+        {
+            Random rd = new Random(DateTime.Now.Millisecond);
+            for (int i = rd.Next(4, 7); i > 0; i--)
+            {
+                for (int j = 0; j < 8; j++)
+                {
+                    int randnum = rd.Next(0, 7);
+                    int tmp = numbers[randnum];
+                    numbers[randnum] = numbers[j];
+                    numbers[j] = tmp;
+                }
+
+            }
+            return numbers;
+        }
+
+        //Checking when puzzle is done
+        public bool isSet()
+        {
+            bool SortOk=true;
+            for (int i = 0; i < PuzzleContainer.Children.Count - 1; i++)
+            {
+                Piece pc = (Piece)PuzzleContainer.Children[i];
+                if(pc.Number!=pc.Content)
+                {
+                    SortOk=false;
+                    break;
+                }
+            }
+            return SortOk;
+        }
+
+        //Return piece according designated number 
+        public Piece GetPiece(int number)
+        {
+            Piece ret = new Piece();
+            foreach (Piece pc in PuzzleContainer.Children)
+            {
+                if (pc.Number == number)
+                {
+                    ret = pc;
+                    break;
+                }
+            }
+           return ret;
+        }
+
+        //Return piece according designated x- and y-coordinates
+        public Piece GetPiece(int x, int y)
+        {
+            Piece ret = new Piece();
+            foreach (Piece pc in PuzzleContainer.Children)
+            {
+                if (pc.X == x && pc.Y == y)
+                {
+                    ret = pc;
+                    break;
+                }
+            }
+            return ret;
+        }
+
+        //Return piece number according designated x- and y-coordinates
+        public int GetNumber(int x, int y)
+        {
+            int ret = 0;
+            if (y == -2 && x == 1) ret = 0;
+            else if (y == 0 && x == -1) ret = 1;
+            else if (y == 0 && x == 0) ret = 2;
+            else if (y == 0 && x == 1) ret = 3;
+            else if (y == -1 && x == -1) ret = 4;
+            else if (y == -1 && x == 0) ret = 5;
+            else if (y == -1 && x == 1) ret = 6;
+            else if (y == -2 && x == -1) ret = 7;
+            else if (y == -2 && x == 0) ret = 8;
+            return ret;
+        }
+        
+        //Return piece x- and y- coordinates according designated piece number
+        public List<int> getCoordinates(int number)
+        {
+            List<int> ret = new List<int>();
+            if (number == 0) { ret.Add(-2); ret.Add(1); }
+            else if (number == 1) { ret.Add(0); ret.Add(-1); }
+            else if (number == 2) { ret.Add(0); ret.Add(0); }
+            else if (number == 3) { ret.Add(0); ret.Add(1); }
+            else if (number == 4) { ret.Add(-1); ret.Add(-1); }
+            else if (number == 5) { ret.Add(-1); ret.Add(0); }
+            else if (number == 6) { ret.Add(-1); ret.Add(1); }
+            else if (number == 7) { ret.Add(-2); ret.Add(-1); }
+            else if (number == 8) { ret.Add(-2); ret.Add(0); }
+            return ret;
+        }
+
+        //Return empty place
+        public Piece getFreePiece()
+        {
+            Piece ret = new Piece();
+            foreach (Piece pc in PuzzleContainer.Children)
+            {
+                if (pc.Content == 0)
+                {
+                    ret = pc;
+                    break;
+                }
+            }
+            return ret;
+        }
+
+        //Move down
+        public void MoveDown()
+        {
+            Piece freepiece = getFreePiece();
+            if (freepiece.Y+1 <= 0)
+            {
+                Piece wherefrom = GetPiece(freepiece.X, freepiece.Y + 1);
+                ChangeGrids(wherefrom, freepiece);
+            }
+        }
+
+        //Move up
+        public void MoveUp()
+        {
+            Piece freepiece = getFreePiece();
+            if (freepiece.Y-1 >= -2)
+            {
+                Piece wherefrom = GetPiece(freepiece.X, freepiece.Y - 1);
+                ChangeGrids(wherefrom, freepiece);
+            }
+        }
+
+        //Move left
+        public void MoveLeft()
+        {
+            Piece freepiece = getFreePiece();
+            if (freepiece.X-1 >=-1)
+            {
+                Piece wherefrom = GetPiece(freepiece.X - 1, freepiece.Y);
+                ChangeGrids(wherefrom, freepiece);
+            }
+        }
+
+        //Move right
+        public void MoveRight()
+        {
+            Piece freepiece = getFreePiece();
+            if (freepiece.X + 1 <= 1)
+            {
+                Piece wherefrom = GetPiece(freepiece.X + 1, freepiece.Y);
+                ChangeGrids(wherefrom, freepiece);
+            }
+        }
+
+        //Changing places of pieces
+        public void ChangeGrids(Piece moveFrom, Piece moveTo)
+        {
+            moveTo.Content = moveFrom.Content;
+            getNumberImage(moveTo);
+            moveFrom.Content = 0;
+            getNumberImage(moveFrom); 
+            //Checking when puzzle is done
+            afterMove();
+        }
+
+        //Loading images of pieces
+        public void getNumberImage(Piece pc)
+        {
+            
+            BitmapImage bimg=new BitmapImage(new Uri("../Numbers/"+pc.Content+".png", UriKind.Relative));
+                ImageBrush ibrush = new ImageBrush();
+                ibrush.Stretch = Stretch.Fill;
+                ibrush.ImageSource = bimg;
+                pc.Background = ibrush;
+            
+        }
+        
+        //Helper method for getting X and Y coordinates of puzzle pieces
+        public void getXandY(int number,ref int x, ref int y)
+        {
+            switch (number)
+            {
+                case 1:
+                    x = -1;
+                    y = 0;
+                    break;
+                case 2:
+                    x = 0;
+                    y = 0;
+                    break; 
+                case 3:
+                    x = 1;
+                    y = 0;
+                    break;
+                case 4:
+                    x = -1;
+                    y = -1;
+                    break;
+                case 5:
+                    x = 0;
+                    y = -1;
+                    break;
+                case 6:
+                    x = 1;
+                    y = -1;
+                    break;
+                case 7:
+                    x = -1;
+                    y = -2;
+                    break;
+                case 8:
+                    x = 0;
+                    y = -2;
+                    break;
+                default:
+                    x = 1;
+                    y = -2;
+                    break;
+            }
+        }
+
+        private void OnTap(object sender, Microsoft.Phone.Controls.GestureEventArgs e)
+        {
+
+        }
+
+        public double MakeMePositive(double value)
+        {
+            if (value < 0) value = value * -1;
+            return value;
+        }
+        public bool verticalMove(double ver,double hor)
+        {
+            ver = MakeMePositive(ver);
+            hor = MakeMePositive(hor);
+            if (ver > hor) return true;
+            return false;
+        }
+
+        //Swiping
+        private void onMove(object sender, DragCompletedGestureEventArgs e)
+        {
+            moves++;
+            if (!verticalMove(e.VerticalVelocity, e.HorizontalVelocity))
+            { 
+                if (e.HorizontalVelocity < 0) MoveRight();
+                else if (e.HorizontalVelocity > 0) MoveLeft();
+           
+            }
+            else
+            {
+                if (e.VerticalVelocity > 0) MoveDown();
+                else if (e.VerticalVelocity < 0) MoveUp();
+                
+            }
+        }
+        
+        //Checking when game is over
+        public void afterMove()
+        {
+            if (isSet())
+            {
+                MessageBox.Show("You win! " + Environment.NewLine + "your moves: " +moves, "Puzzle complete", MessageBoxButton.OK);
+                NavigationService.GoBack();
+            }
+
+        }
+
+        //Buttons
+        private void up_Click(object sender, RoutedEventArgs e)
+        {
+            MoveUp();
+            moves++;
+
+        }
+
+        private void down_Click(object sender, RoutedEventArgs e)
+        {
+            MoveDown();
+            moves++;
+
+        }
+
+        private void left_Click(object sender, RoutedEventArgs e)
+        {
+            MoveRight();
+            moves++;
+
+        }
+
+        private void right_Click(object sender, RoutedEventArgs e)
+        {
+            MoveLeft();
+            moves++;
+
+        }
+         
+
+    }
+
+    
+ 
+}
