@@ -277,26 +277,26 @@ namespace NumberPuzzle
         //Buttons
         private void up_Click(object sender, RoutedEventArgs e)
         {
-            MoveUp();
             moves++;
+            MoveUp();
         }
 
         private void down_Click(object sender, RoutedEventArgs e)
         {
-            MoveDown();
             moves++;
+            MoveDown();
         }
 
         private void left_Click(object sender, RoutedEventArgs e)
         {
-            MoveRight();
             moves++;
+            MoveRight();
         }
 
         private void right_Click(object sender, RoutedEventArgs e)
         {
-            MoveLeft();
             moves++;
+            MoveLeft();
         }
     }
 }
