@@ -102,6 +102,17 @@ namespace NumberPuzzle
                 }
 
             }
+            //The free place starts home, so only an even number of pairs out of order can be solved: swap two numbers if it is odd
+            int inversions = 0;
+            for (int i = 0; i < numbers.Count; i++)
+                for (int j = i + 1; j < numbers.Count; j++)
+                    if (numbers[i] > numbers[j]) inversions++;
+            if (inversions % 2 == 1)
+            {
+                int tmp = numbers[0];
+                numbers[0] = numbers[1];
+                numbers[1] = tmp;
+            }
             return numbers;
         }
 

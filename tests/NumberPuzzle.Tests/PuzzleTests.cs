@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
@@ -51,6 +52,15 @@ namespace NumberPuzzle.Tests
             Assert.IsType(page, frame.Content);
             Assert.Equal(Enumerable.Range(0, tiles + 1), Board.Children.Cast<Piece>().Select(pc => pc.Content).OrderBy(n => n));
             Assert.Equal(0, ((Piece)Board.Children.Last()).Content);
+            //With the free place home, only an even number of tile pairs out of order can be solved; a new board each opening
+            for (int opened = 0; opened < 20; opened++)
+            {
+                int[] tileOrder = Board.Children.Cast<Piece>().Take(tiles).Select(pc => pc.Content).ToArray();
+                Assert.Equal(0, tileOrder.SelectMany((n, i) => tileOrder.Skip(i + 1).Where(m => m < n)).Count() % 2);
+                frame.GoBack();
+                Thread.Sleep(2);
+                Tap(menuButton);
+            }
         }
 
         [Theory]
