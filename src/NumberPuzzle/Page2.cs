@@ -31,7 +31,7 @@ namespace NumberPuzzle
         public void AddInitializePuzzle()
         {
             List<int> ContentNumbers = randomContentNumbers();
-            int num_count = 0; ;
+            int num_count = 0;
             for (int y = 0; y >= -3; y--)
             {
                 for (int x = -1; x <= 2; x++)
@@ -43,10 +43,8 @@ namespace NumberPuzzle
                         pc.Width = 120;
                         pc.Height = 190;
                         pc.Number = num_count;
-                        int tmpx = x;
-                        int tmpy = y;
-                        pc.X = tmpx;
-                        pc.Y = tmpy;
+                        pc.X = x;
+                        pc.Y = y;
                         BitmapImage bimg = new BitmapImage(new Uri("../Numbers/" + ContentNumbers[num_count - 1] + ".png", UriKind.Relative));
                         pc.Content = ContentNumbers[num_count - 1];
                         ImageBrush ibrush = new ImageBrush();
