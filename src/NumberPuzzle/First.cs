@@ -59,20 +59,20 @@ namespace NumberPuzzle
                 PuzzleContainer.Children.Add(pc); 
                 PuzzleContainer.Visibility = Visibility.Visible; }
             
-            Piece pc_2 = new Piece();
-                pc_2.Width = 153;
-                pc_2.Height = 246;
+            Piece freepiece = new Piece();
+                freepiece.Width = 153;
+                freepiece.Height = 246;
             int freex = 0;
             int freey = 0;
             getXandY(0, ref freex, ref freey);
-            pc_2.X = freex;
-            pc_2.Y = freey;
+            freepiece.X = freex;
+            freepiece.Y = freey;
             BitmapImage free_img = new BitmapImage(new Uri("../Numbers/free.png", UriKind.Relative));
                 ImageBrush free_ibrush = new ImageBrush();
                 free_ibrush.Stretch = Stretch.Fill;
                 free_ibrush.ImageSource = free_img;
-                pc_2.Background = free_ibrush;
-                PuzzleContainer.Children.Add(pc_2);
+                freepiece.Background = free_ibrush;
+                PuzzleContainer.Children.Add(freepiece);
         }
 
         //Generating picture numbers which will be placed on puzzle

@@ -57,19 +57,19 @@ namespace NumberPuzzle
                     }
                 }
             }
-            Piece pc_2 = new Piece();
-            pc_2.Width = 120;
-            pc_2.Height = 190;
+            Piece freepiece = new Piece();
+            freepiece.Width = 120;
+            freepiece.Height = 190;
             int freex = 2;
             int freey = -3;
-            pc_2.X = freex;
-            pc_2.Y = freey;
+            freepiece.X = freex;
+            freepiece.Y = freey;
             BitmapImage free_img = new BitmapImage(new Uri("../Numbers/free.png", UriKind.Relative));
             ImageBrush free_ibrush = new ImageBrush();
             free_ibrush.Stretch = Stretch.Fill;
             free_ibrush.ImageSource = free_img;
-            pc_2.Background = free_ibrush;
-            PuzzleContainer.Children.Add(pc_2);
+            freepiece.Background = free_ibrush;
+            PuzzleContainer.Children.Add(freepiece);
         }
 
         //Generating picture numbers which will be placed on puzzle
