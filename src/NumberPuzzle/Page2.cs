@@ -60,10 +60,8 @@ namespace NumberPuzzle
             Piece freepiece = new Piece();
             freepiece.Width = 120;
             freepiece.Height = 190;
-            int freex = 2;
-            int freey = -3;
-            freepiece.X = freex;
-            freepiece.Y = freey;
+            freepiece.X = 2;
+            freepiece.Y = -3;
             BitmapImage free_img = new BitmapImage(new Uri("../Numbers/free.png", UriKind.Relative));
             ImageBrush free_ibrush = new ImageBrush();
             free_ibrush.Stretch = Stretch.Fill;
