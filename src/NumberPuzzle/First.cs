@@ -231,8 +231,8 @@ namespace NumberPuzzle
             }
         }
 
-        //Move left
-        public void MoveLeft()
+        //Move right
+        public void MoveRight()
         {
             Piece freepiece = getFreePiece();
             if (freepiece.X-1 >=-1)
@@ -242,8 +242,8 @@ namespace NumberPuzzle
             }
         }
 
-        //Move right
-        public void MoveRight()
+        //Move left
+        public void MoveLeft()
         {
             Piece freepiece = getFreePiece();
             if (freepiece.X + 1 <= 1)
@@ -344,8 +344,8 @@ namespace NumberPuzzle
             moves++;
             if (!verticalMove(e.VerticalVelocity, e.HorizontalVelocity))
             { 
-                if (e.HorizontalVelocity < 0) MoveRight();
-                else if (e.HorizontalVelocity > 0) MoveLeft();
+                if (e.HorizontalVelocity < 0) MoveLeft();
+                else if (e.HorizontalVelocity > 0) MoveRight();
            
             }
             else
@@ -385,14 +385,14 @@ namespace NumberPuzzle
         private void left_Click(object sender, RoutedEventArgs e)
         {
             moves++;
-            MoveRight();
+            MoveLeft();
 
         }
 
         private void right_Click(object sender, RoutedEventArgs e)
         {
             moves++;
-            MoveLeft();
+            MoveRight();
 
         }
          

@@ -194,8 +194,8 @@ namespace NumberPuzzle
             }
         }
 
-        //Move left
-        public void MoveLeft()
+        //Move right
+        public void MoveRight()
         {
             Piece freepiece = getFreePiece();
             if (freepiece.X - 1 >= -1)
@@ -205,8 +205,8 @@ namespace NumberPuzzle
             }
         }
 
-        //Move right
-        public void MoveRight()
+        //Move left
+        public void MoveLeft()
         {
             Piece freepiece = getFreePiece();
             if (freepiece.X + 1 <= 2)
@@ -259,8 +259,8 @@ namespace NumberPuzzle
             moves++;
             if (!verticalMove(e.VerticalVelocity, e.HorizontalVelocity))
             {
-                if (e.HorizontalVelocity < 0) MoveRight();
-                else if (e.HorizontalVelocity > 0) MoveLeft();
+                if (e.HorizontalVelocity < 0) MoveLeft();
+                else if (e.HorizontalVelocity > 0) MoveRight();
 
             }
             else
@@ -297,13 +297,13 @@ namespace NumberPuzzle
         private void left_Click(object sender, RoutedEventArgs e)
         {
             moves++;
-            MoveRight();
+            MoveLeft();
         }
 
         private void right_Click(object sender, RoutedEventArgs e)
         {
             moves++;
-            MoveLeft();
+            MoveRight();
         }
     }
 }
